@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+public class UnityAdsRewared : MonoBehaviour   
+{
+    public GameObject NoAdsObject;    
+
+    public void ShowAd()  
+    {
+        
+    }
+}
