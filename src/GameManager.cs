@@ -375,9 +375,9 @@ public class GameManager : MonoBehaviour
     public void next()
     {
         // Advances the level, and raises the saved highest unlocked level when the new level
-        // reaches it.
+        // passes it.
         PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);
-        if(PlayerPrefs.GetInt("CurrentLevel")>=PlayerPrefs.GetInt("Level"))
+        if(PlayerPrefs.GetInt("CurrentLevel")>PlayerPrefs.GetInt("Level"))
         {
             PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
         }
@@ -387,7 +387,7 @@ public class GameManager : MonoBehaviour
     public void homeComplete()
     {
         PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);
-        if(PlayerPrefs.GetInt("CurrentLevel")>=PlayerPrefs.GetInt("Level"))
+        if(PlayerPrefs.GetInt("CurrentLevel")>PlayerPrefs.GetInt("Level"))
         {
             PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
         }

@@ -7,6 +7,13 @@ public class UnityAdsRewared : MonoBehaviour
 
     public void ShowAd()  
     {
-        
+        if (Advertisement.IsReady("rewardedVideo"))
+        {
+            Advertisement.Show("rewardedVideo");
+        }
+        else
+        {
+            NoAdsObject.SetActive(true);
+        }
     }
 }

@@ -69,8 +69,8 @@ public class gunselectionScript : MonoBehaviour
         if (gunNum == 1 && !slectedGun)
         {
 
-            // Gun 1 needs "Level" exactly 3. Guns 2, 3 and 4 need 7, 9 and 11.
-            if (PlayerPrefs.GetInt("Level") == 3 && coins >= minusScore1)
+            // Gun 1 needs "Level" at least 3. Guns 2, 3 and 4 need 7, 9 and 11.
+            if (PlayerPrefs.GetInt("Level") >= 3 && coins >= minusScore1)
             {
                 slectedGun = true;
                 Debug.Log("Buy Penal is showing...!!!");
@@ -99,7 +99,7 @@ public class gunselectionScript : MonoBehaviour
         else if (gunNum == 2 && !slectedGun)
         {
 
-            if (PlayerPrefs.GetInt("Level") == 7 && coins >= minusScore2)
+            if (PlayerPrefs.GetInt("Level") >= 7 && coins >= minusScore2)
             {
                 slectedGun = true;
                 PlayerPrefs.SetInt("CurrentGUN", 2);
@@ -124,7 +124,7 @@ public class gunselectionScript : MonoBehaviour
         else if (gunNum == 3 && !slectedGun)
         {
 
-            if (PlayerPrefs.GetInt("Level") == 9 && coins >= minusScore3)
+            if (PlayerPrefs.GetInt("Level") >= 9 && coins >= minusScore3)
             {
                 slectedGun = true;
                 PlayerPrefs.SetInt("CurrentGUN", 3);
@@ -150,7 +150,7 @@ public class gunselectionScript : MonoBehaviour
         else if (gunNum == 4 && !slectedGun)
         {
 
-            if (PlayerPrefs.GetInt("Level") == 11 && coins >= minusScore4)
+            if (PlayerPrefs.GetInt("Level") >= 11 && coins >= minusScore4)
             {
 
                 slectedGun = true;
@@ -179,7 +179,7 @@ public class gunselectionScript : MonoBehaviour
         if (index < TargetPositions.Length - 1)
         {
             index++;
-            nextWepon.GetComponent<Button>().interactable = true;
+            PrevWepon.GetComponent<Button>().interactable = true;
 
 
         }
