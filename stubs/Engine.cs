@@ -139,9 +139,14 @@ namespace UnityEngine
             }
             else
             {
-                Invoke(b, "Awake");
-                Invoke(b, "OnEnable");
+                Awaken(b);
             }
+        }
+
+        static void Awaken(MonoBehaviour b)
+        {
+            Invoke(b, "Awake");
+            Invoke(b, "OnEnable");
         }
 
         static void Load(int index)
@@ -156,11 +161,7 @@ namespace UnityEngine
             layOut(index);
             var awaking = placed;
             placed = null;
-            foreach (var b in awaking)
-            {
-                Invoke(b, "Awake");
-                Invoke(b, "OnEnable");
-            }
+            awaking.ForEach(Awaken);
         }
     }
 }
