@@ -104,16 +104,16 @@ public static class Scenes
         }
     }
 
-    static GameObject Blank(string name, bool active = true)
+    public static GameObject Blank(string name, bool active = true)
     {
         var o = new GameObject(name);
         o.SetActive(active);
         return o;
     }
 
-    static GameObject[] Blanks(string name, int count, bool active) => Enumerable.Range(1, count).Select(i => Blank(name + i, active)).ToArray();
+    public static GameObject[] Blanks(string name, int count, bool active) => Enumerable.Range(1, count).Select(i => Blank(name + i, active)).ToArray();
 
-    static T Add<T>(string name, bool active = true) where T : Component => Blank(name, active).AddComponent<T>();
+    public static T Add<T>(string name, bool active = true) where T : Component => Blank(name, active).AddComponent<T>();
 
     static void MenuAnimations()
     {

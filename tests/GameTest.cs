@@ -66,15 +66,6 @@ public abstract class GameTest
 
     protected static string Text(string name) => Script<Text>(name).text;
 
-    protected static GameObject Blank(string name, bool active = true)
-    {
-        var o = new GameObject(name);
-        o.SetActive(active);
-        return o;
-    }
-
-    protected static T Add<T>(string name, bool active = true) where T : Component => Blank(name, active).AddComponent<T>();
-
     /// <summary>Sets a private [SerializeField], as a scene does.</summary>
     protected static void Serialize(object script, string field, object value) =>
         script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(script, value);

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 using UnityEngine.UI.Extensions.Examples;
 using Xunit;
+using static Scenes;
 
 public class OtherScriptsTests : GameTest
 {

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class ShopTests : GameTest
 {
@@ -76,9 +77,9 @@ public class ShopTests : GameTest
     {
         var shop = Add<GunsSelection>("Shop");
         shop.prices = new[] { 100, 200, 300, 400 };
-        shop.locks = Enumerable.Range(1, 5).Select(i => Blank("ShopLock" + i)).ToArray();
-        shop.buyBtn = Enumerable.Range(1, 5).Select(i => Blank("Shop_buy" + i)).ToArray();
-        shop.tick = Enumerable.Range(1, 5).Select(i => Blank("ShopTick" + i, false)).ToArray();
+        shop.locks = Blanks("ShopLock", 5, true);
+        shop.buyBtn = Blanks("Shop_buy", 5, true);
+        shop.tick = Blanks("ShopTick", 5, false);
         shop.lessCashPopUp = Blank("ShopPopUp", false);
         shop.cashText = Add<Text>("ShopCash");
         shop.MaxCash = Add<Text>("ShopCashNeeded");
@@ -123,8 +124,8 @@ public class ShopTests : GameTest
     static gunselectionScript PlaceGunSelectionScript()
     {
         var shop = Add<gunselectionScript>("GunShop");
-        shop.locks = Enumerable.Range(1, 4).Select(i => Blank("GunLock" + i)).ToArray();
-        shop.unlockImages = Enumerable.Range(1, 4).Select(i => Blank("GunImage" + i, false)).ToArray();
+        shop.locks = Blanks("GunLock", 4, true);
+        shop.unlockImages = Blanks("GunImage", 4, false);
         shop.playBtn = Enumerable.Range(1, 4).Select(i => Add<Button>("GunPlay" + i, false)).ToArray();
         shop.TargetPositions = new[] { new Vector3(0, 0, 0), new Vector3(-10, 0, 0), new Vector3(-20, 0, 0) };
         shop.coinsText = Add<Text>("Coins");
