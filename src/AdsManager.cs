@@ -50,8 +50,19 @@ using UnityEngine.Advertisements;
         else
         {
             DestroyImmediate(gameObject);
+            return;
         }
         ad = admob.Admob.Instance();
+
+        // Set before the first ad requests, so they are test ads too.
+        if (testAds)
+        {
+            ad.setTesting(true);
+        }
+        else
+        {
+            ad.setTesting(false);
+        }
 
         if (useBanner || useInterstitial)
         {
@@ -82,15 +93,6 @@ using UnityEngine.Advertisements;
         if (useNativeAd)
         {
             ad.nativeBannerEventHandler += onNativeBannerEvent;
-        }
-
-        if (testAds)
-        {
-            ad.setTesting(true);
-        }
-        else
-        {
-            ad.setTesting(false);
         }
 
     }
@@ -199,9 +201,9 @@ using UnityEngine.Advertisements;
     void onRewardedVideoEvent(string eventName, string msg)
     {
         Debug.Log("handler onRewardedVideoEvent---" + eventName + "  rewarded: " + msg);
-        if (eventName == admob.AdmobEvent.onRewarded)
+        if (eventName == admob.AdmobEvent.onAdClosed)
         {
-            // Reloads only after a reward. Other events leave no new video loaded.
+            // Reloads once the video closes, rewarded or closed early.
             ad.loadRewardedVideo(rewardedvideo_id);
         }
     }

@@ -374,9 +374,9 @@ public class GameManager : MonoBehaviour
     }
     public void next()
     {
-        // Advances the level, and raises the saved highest unlocked level when the new level
-        // passes it.
-        PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);
+        // Advances the level, up to the last one, and raises the saved highest unlocked level when
+        // the new level passes it.
+        PlayerPrefs.SetInt("CurrentLevel",Mathf.Min(PlayerPrefs.GetInt("CurrentLevel")+1,levels.Length));
         if(PlayerPrefs.GetInt("CurrentLevel")>PlayerPrefs.GetInt("Level"))
         {
             PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
@@ -386,7 +386,7 @@ public class GameManager : MonoBehaviour
     }
     public void homeComplete()
     {
-        PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);
+        PlayerPrefs.SetInt("CurrentLevel",Mathf.Min(PlayerPrefs.GetInt("CurrentLevel")+1,levels.Length));
         if(PlayerPrefs.GetInt("CurrentLevel")>PlayerPrefs.GetInt("Level"))
         {
             PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);

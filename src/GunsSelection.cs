@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shop variant that sets "Unlocked" to 1 on every Start, so only the first gun shows as owned when
-/// the scene opens.
+/// Shop variant that makes sure at least the first gun is owned ("Unlocked" 1) on every Start.
 /// </summary>
 public class GunsSelection : MonoBehaviour
 {
@@ -25,8 +24,8 @@ public class GunsSelection : MonoBehaviour
     public GameObject scroller;
     void Start()
     {
-        // Overwrites any earlier purchases each time this scene starts.
-        PlayerPrefs.SetInt("Unlocked",1);
+        // Keeps earlier purchases; a first visit owns the first gun.
+        PlayerPrefs.SetInt("Unlocked",Mathf.Max(1,PlayerPrefs.GetInt("Unlocked")));
         cashText.text = string.Empty + PlayerPrefs.GetInt("Score");
         level = PlayerPrefs.GetInt("Level");
         checkLocking();

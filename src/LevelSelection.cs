@@ -57,9 +57,8 @@ public class LevelSelection : MonoBehaviour
          loadingScreenObj.SetActive(true);
             penal.gameObject.SetActive(false);
             PlayerPrefs.SetInt("CurrentLevel",lvl);
-            // Loads build index 1 behind the progress bar, while the later call loads the scene by
-            // name.
-            Ao = SceneManager.LoadSceneAsync(1);
+            // Loads the level scene behind the progress bar.
+            Ao = SceneManager.LoadSceneAsync("level1");
             Ao.allowSceneActivation = false;
             while(!Ao.isDone)
             {
@@ -71,7 +70,6 @@ public class LevelSelection : MonoBehaviour
                 {
                     slider.value = 1;
                     Ao.allowSceneActivation =true;
-                    SceneManager.LoadScene("level1");
                 }
                 yield return null;
             }

@@ -11,14 +11,14 @@ public class LookAtCameraBehaviour : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Camera.current can be null outside rendering, so this frame is skipped.
-        if(Camera.current == null)
+        // Camera.main is null when the scene has no main camera, so this frame is skipped.
+        if(Camera.main == null)
         {
             return;
         }
 
         // Uses this object's own height, so it turns only around the vertical axis.
-        transform.LookAt(new Vector3(Camera.current.transform.position.x, transform.position.y,
-            Camera.current.transform.position.z));
+        transform.LookAt(new Vector3(Camera.main.transform.position.x, transform.position.y,
+            Camera.main.transform.position.z));
     }
 }

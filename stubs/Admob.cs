@@ -1,5 +1,6 @@
 // Stand-in for the AdMob plugin's C# API (admob): no network. It prints what it shows and removes; an
-// ad is ready from its load until it is shown, and showing one raises its events through the handlers.
+// ad is ready from its load until it is shown, and showing one raises its events through the handlers
+// (a rewarded video: its reward, then its close).
 using System;
 
 namespace admob
@@ -70,11 +71,19 @@ namespace admob
 
         public bool isRewardedVideoReady() => rewardedVideoReady;
 
+        /// <summary>Set by a test: the next rewarded video is closed before its reward.</summary>
+        public bool closeBeforeReward;
+
         public void showRewardedVideo()
         {
             rewardedVideoReady = false;
             Print("shows a rewarded video");
-            rewardedVideoEventHandler?.Invoke(AdmobEvent.onRewarded, "1");
+            if (!closeBeforeReward)
+            {
+                rewardedVideoEventHandler?.Invoke(AdmobEvent.onRewarded, "1");
+            }
+            closeBeforeReward = false;
+            rewardedVideoEventHandler?.Invoke(AdmobEvent.onAdClosed, "");
         }
 
         public void showBannerRelative(AdSize size, AdPosition position, int marginY, string instanceName)

@@ -193,5 +193,7 @@ namespace UnityEngine.SceneManagement
             Engine.loading.Add(op);
             return op;
         }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(Array.IndexOf(buildList, sceneName));
     }
 }

@@ -199,6 +199,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int FloorToInt(float f) => (int)Math.Floor(f);
+        public static int Min(int a, int b) => Math.Min(a, b);
+        public static int Max(int a, int b) => Math.Max(a, b);
         public static float Clamp01(float value) => Math.Clamp(value, 0f, 1f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     }
@@ -250,8 +252,8 @@ namespace UnityEngine
 
     public class Camera : Component
     {
-        /// <summary>The camera of the loaded scene, or null when it has none.</summary>
-        public static Camera current => Engine.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        /// <summary>The camera of the loaded scene (in Unity, the one tagged MainCamera), or null when it has none.</summary>
+        public static Camera main => Engine.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
     }
 
     public class AudioClip : Object

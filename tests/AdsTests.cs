@@ -35,6 +35,10 @@ public class AdsTests : GameTest
         printed = Printing("Ads ShowInterstitial", "Ads ShowInterstitial", "Ads showAdmobRewardVideo", "Ads showAdmobRewardVideo");
         Assert.Equal(2, printed.Split('\n').Count(line => line.Contains("shows an interstitial")));
         Assert.Equal(2, printed.Split('\n').Count(line => line.Contains("shows a rewarded video")));
+
+        admob.Admob.Instance().closeBeforeReward = true;
+        printed = Printing("Ads showAdmobRewardVideo", "Ads showAdmobRewardVideo");
+        Assert.Equal(2, printed.Split('\n').Count(line => line.Contains("shows a rewarded video")));
     }
 
     [Fact]

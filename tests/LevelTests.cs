@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,7 +12,8 @@ public class LevelTests : GameTest
     {
         Save("Once", 1);
         Save("Level", 3);
-        Start();
+        var laidOut = new List<int>();
+        Start(laidOut.Add);
         Do("Menu play");
         Assert.False(Shown("LevelLock3"));
         Assert.True(Shown("LevelLock4"));
@@ -26,6 +28,7 @@ public class LevelTests : GameTest
         Do("wait 0.2");
         Assert.Equal("level1", Scene);
         Assert.Equal("2", Text("LevelNumber"));
+        Assert.Equal(new[] { 0, 2, 3 }, laidOut);
     }
 
     [Fact]
@@ -203,6 +206,16 @@ public class LevelTests : GameTest
         Assert.Equal(2, Saved("Level"));
         Assert.Equal("level1", Scene);
         Assert.Equal("2", Text("LevelNumber"));
+
+        Save("Level", 12);
+        Do("GameManager home");
+        PlayLevel(12);
+        Do("GameManager next");
+        Assert.Equal(12, Saved("CurrentLevel"));
+        Assert.Equal("00:59", Text("Timer"));
+        Do("GameManager homeComplete");
+        Assert.Equal(12, Saved("Level"));
+        Assert.False(Shown("LevelLock12"));
     }
 
     [Fact]

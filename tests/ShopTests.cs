@@ -88,19 +88,19 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void OtherShopOwnsOneGunAtEachStartAndBuys()
+    public void OtherShopOwnsTheFirstGunAndKeepsGunsBoughtAcrossVisits()
     {
         Save("Once", 1);
         Save("Level", 3);
-        Save("Unlocked", 3);
         Save("Score", 250);
-        Start(scene =>
+        void OpenOtherShop() => Start(scene =>
         {
             if (scene == 0)
             {
                 PlaceGunsSelection();
             }
         });
+        OpenOtherShop();
         Assert.Equal(1, Saved("Unlocked"));
         Assert.True(Shown("ShopTick1"));
         Assert.False(Shown("ShopTick2"));
@@ -119,6 +119,10 @@ public class ShopTests : GameTest
 
         Do("Shop nextWeponClick", "wait 5");
         Assert.Equal(-10, GameObject.Find("Shop").transform.position.x, 1);
+
+        OpenOtherShop();
+        Assert.Equal(2, Saved("Unlocked"));
+        Assert.True(Shown("ShopTick2"));
     }
 
     static gunselectionScript PlaceGunSelectionScript()
