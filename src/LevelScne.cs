@@ -29,8 +29,7 @@ public class LevelScne : MonoBehaviour
         Bg = GameObject.Find("bgMusic").GetComponent<AudioSource>();
 
         
-         // -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on.
-         Screen.sleepTimeout = -1;
+         Screen.sleepTimeout = SleepTimeout.NeverSleep;
          Time.timeScale = 1;
          // The "Once" key marks that defaults have been written; only the first run seeds level 1,
          // the first gun, zero cash and sound on.

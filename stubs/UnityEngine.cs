@@ -250,6 +250,11 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public class Camera : Component
     {
         /// <summary>The camera of the loaded scene (in Unity, the one tagged MainCamera), or null when it has none.</summary>
