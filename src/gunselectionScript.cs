@@ -91,8 +91,7 @@ public class gunselectionScript : MonoBehaviour
                 
 
                 Debug.Log("Buy Penal is not showing...!!!");
-                // The price shown matches minusScore1.
-                maxCoinstext.text = 80.ToString();
+                maxCoinstext.text = minusScore1.ToString();
                 buyTextForCoins.text = "Please Get More Coins and  Complete  the previous Level for Unlock Gun";
             }
         }
@@ -116,7 +115,7 @@ public class gunselectionScript : MonoBehaviour
                 ByGunPenal.SetActive(true);
 
                 Debug.Log("Buy Penal is not showing...!!!");
-                maxCoinstext.text = 160.ToString();
+                maxCoinstext.text = minusScore2.ToString();
                 buyTextForCoins.text = "Please Get More Coins for Unlock Guns and On Complete  the previous Level";
 
             }
@@ -142,7 +141,7 @@ public class gunselectionScript : MonoBehaviour
                 ByGunPenal.SetActive(true);
 
                 Debug.Log("Buy Penal is not showing...!!!");
-                maxCoinstext.text = 240.ToString();
+                maxCoinstext.text = minusScore3.ToString();
                 buyTextForCoins.text = "Please Get More Coins for Unlock Guns and On Complete  the previous Level";
 
             }
@@ -165,7 +164,7 @@ public class gunselectionScript : MonoBehaviour
                 ByGunPenal.SetActive(true);
 
                 Debug.Log("Buy Penal is not showing...!!!");
-                maxCoinstext.text = 300.ToString();
+                maxCoinstext.text = minusScore4.ToString();
                 buyTextForCoins.text = "Please Get More Coins for Unlock Guns and On Complete  the previous Level";
 
             }
