@@ -226,9 +226,9 @@ public class GameManager : MonoBehaviour
             duration = Mathf.FloorToInt(floatTimer);
             // With 75.4 seconds left this gives 1 minute and 15 seconds, shown as "01:15".
             var totalMinutes = (int)(floatTimer / 60);
-            var totalSeconds = (int)(floatTimer % 60);
+            var seconds = (int)(floatTimer % 60);
 
-            string timeText = string.Format("{0:00}:{1:00}", totalMinutes, totalSeconds);
+            string timeText = string.Format("{0:00}:{1:00}", totalMinutes, seconds);
             countDownText.text = timeText;
         }
         
