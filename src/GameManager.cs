@@ -228,8 +228,7 @@ public class GameManager : MonoBehaviour
             var totalMinutes = (int)(floatTimer / 60);
             var seconds = (int)(floatTimer % 60);
 
-            string timeText = string.Format("{0:00}:{1:00}", totalMinutes, seconds);
-            countDownText.text = timeText;
+            countDownText.text = string.Format("{0:00}:{1:00}", totalMinutes, seconds);
         }
         
         // Checked even after completion, but the timer is frozen once complete is set, so a
